@@ -4,7 +4,6 @@ using Microsoft.SPOT.Presentation.Media;
 using System;
 using System.Runtime.CompilerServices;
 using GHI.OSHW.Hardware;
-using Microsoft.SPOT.Native;
 
 namespace BRIVALIA.EasyDisplay
 {

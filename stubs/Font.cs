@@ -1,0 +1,21 @@
+// Stand-in for NETMF's Microsoft.SPOT.Font: a plain font of fixed cells, not a resource font.
+namespace Microsoft.SPOT
+{
+    public class Font
+    {
+        private readonly int cellWidth;
+
+        public Font(int cellWidth, int height)
+        {
+            this.cellWidth = cellWidth;
+            Height = height;
+        }
+
+        public int Height { get; private set; }
+
+        public int CharWidth(char c)
+        {
+            return cellWidth;
+        }
+    }
+}
