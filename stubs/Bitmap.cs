@@ -24,10 +24,7 @@ namespace Microsoft.SPOT
             byte[] data = new byte[pixels.Length * 4];
             for (int i = 0; i < pixels.Length; i++)
             {
-                for (int k = 0; k < 4; k++)
-                {
-                    data[i * 4 + k] = (byte)((uint)pixels[i] >> (8 * k));
-                }
+                BitConverter.GetBytes((uint)pixels[i]).CopyTo(data, i * 4);
             }
             return data;
         }
@@ -37,18 +34,18 @@ namespace Microsoft.SPOT
             int xCornerRadius, int yCornerRadius, Color colorGradientStart, int xGradientStart, int yGradientStart,
             Color colorGradientEnd, int xGradientEnd, int yGradientEnd, ushort opacity)
         {
-            for (int j = y; j < y + height; j++)
+            for (int j = Math.Max(y, 0); j < Math.Min(y + height, Height); j++)
             {
-                for (int i = x; i < x + width; i++)
+                for (int i = Math.Max(x, 0); i < Math.Min(x + width, Width); i++)
                 {
                     int edge = Math.Min(Math.Min(i - x, x + width - 1 - i), Math.Min(j - y, y + height - 1 - j));
                     if (edge < thicknessOutline)
                     {
-                        SetPixel(i, j, colorOutline);
+                        pixels[j * Width + i] = colorOutline;
                     }
                     else if (opacity != 0)
                     {
-                        SetPixel(i, j, colorGradientStart);
+                        pixels[j * Width + i] = colorGradientStart;
                     }
                 }
             }
@@ -65,14 +62,6 @@ namespace Microsoft.SPOT
                     DrawRectangle(color, 0, x, y, width - 1, font.Height - 1, 0, 0, color, 0, 0, color, 0, 0, 256);
                 }
                 x += width;
-            }
-        }
-
-        private void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && x < Width && y >= 0 && y < Height)
-            {
-                pixels[y * Width + x] = color;
             }
         }
     }
