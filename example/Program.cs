@@ -22,7 +22,7 @@ namespace Example
             EasyDisplay.DrawText("PANEL FONT", 10, 150, Color.White);
             EasyDisplay.Draw("FONT", 200, 150, new Font(10, 20), ColorUtility.ColorFromRGB(255, 128, 0), Color.White);
             Bitmap bitmap = new Bitmap(40, 40);
-            bitmap.DrawRectangle(Color.White, 4, 0, 0, 40, 40, 0, 0, Color.Black, 0, 0, Color.Black, 0, 0, 256);
+            bitmap.DrawText("B", new Font(40, 40), Color.White, 0, 0);
             EasyDisplay.Draw(new TinyBitmap(bitmap), 10, 200);
             byte[] image = new byte[8 + 40 * 40 * 2];
             image[0] = image[4] = 40; // width and height, little-endian, then RGB565 pixels

@@ -5,13 +5,13 @@ namespace Microsoft.SPOT
     {
         private readonly int cellWidth;
 
+        public readonly int Height;
+
         public Font(int cellWidth, int height)
         {
             this.cellWidth = cellWidth;
             Height = height;
         }
-
-        public int Height { get; private set; }
 
         public int CharWidth(char c)
         {

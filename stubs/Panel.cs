@@ -146,7 +146,7 @@ namespace Stubs
             return 1;
         }
 
-        // The panel's own font: 8x16 cells, a character a box less the cell's right column and bottom row.
+        // The panel's own font: 8x16 cells, drawn as Bitmap.DrawText draws them.
         private static byte DrawText(IntPtr text, ushort textlen, ushort xDst, ushort yDst, uint color)
         {
             string chars = Marshal.PtrToStringUni(mono_string_chars(text), textlen);

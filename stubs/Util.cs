@@ -8,7 +8,7 @@ namespace GHI.OSHW.Hardware
             RGB565
         }
 
-        // Turns Bitmap.GetBitmap's 4-byte pixels (R, G, B, 0) into RGB565, two bytes a pixel, low byte first.
+        // 4-byte pixels (R, G, B, 0) to RGB565, two bytes a pixel, low byte first.
         public static void BitmapConvertBPP(byte[] bitmap, byte[] output, BPP_Type type)
         {
             for (int i = 0; i < output.Length / 2; i++)

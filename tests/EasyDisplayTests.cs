@@ -100,7 +100,7 @@ namespace Tests
         public void ImagesMadeThreeWaysDrawWholeOrInPart()
         {
             Bitmap bitmap = new Bitmap(2, 1);
-            bitmap.DrawRectangle(Color.White, 1, 0, 0, 2, 1, 0, 0, Color.White, 0, 0, Color.White, 0, 0, 0);
+            bitmap.DrawText("I", new Font(2, 2), Color.White, 0, 0);
             byte[] withHeader = { 2, 0, 0, 0, 1, 0, 0, 0, 0xFF, 0xFF, 0x1F, 0x00 };
             foreach (TinyBitmap image in new[] { new TinyBitmap(bitmap), new TinyBitmap(new byte[] { 0xFF, 0xFF, 0x1F, 0x00 }, 2, 1), new TinyBitmap(withHeader) })
             {
