@@ -97,6 +97,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ColoursReachThePanelAsRGB565()
+        {
+            EasyDisplay.ClearDisplay(ColorUtility.ColorFromRGB(0, 255, 0));
+            Assert.Equal(0x07E0, Panel.Pixel(0, 0));
+            EasyDisplay.DrawRectangle(0, 0, 1, 1, ColorUtility.ColorFromRGB(0, 0, 255), true);
+            Assert.Equal(0x001F, Panel.Pixel(0, 0));
+            Color grey = ColorUtility.ColorFromRGB(128, 128, 128);
+            EasyDisplay.Circle(0, 0, 0, grey, true);
+            EasyDisplay.Draw(" ", 1, 0, new Font(1, 1), grey, grey);
+            Assert.Equal(0x8410, Panel.Pixel(0, 0));
+            Assert.Equal(0x8410, Panel.Pixel(1, 0));
+        }
+
+        [Fact]
         public void ImagesMadeThreeWaysDrawWholeOrInPart()
         {
             Bitmap bitmap = new Bitmap(2, 1);

@@ -204,10 +204,10 @@ namespace BRIVALIA.EasyDisplay
         private static uint Get565RGBColor(Color color)
         {
             uint retVal = 0;
-            int r = ColorUtility.GetRValue(color) >> 2;
-            int g = ColorUtility.GetGValue(color) >> 1;
-            int b = ColorUtility.GetBValue(color) >> 2;
-            retVal = (uint)((r << 11) | (g << 4) | (b));
+            int r = ColorUtility.GetRValue(color) >> 3;
+            int g = ColorUtility.GetGValue(color) >> 2;
+            int b = ColorUtility.GetBValue(color) >> 3;
+            retVal = (uint)((r << 11) | (g << 5) | (b));
             return retVal;
         }
         public static void ScrollDisplay(int x, int y, int width, int height, int scroll_x, int scroll_y, bool up_down)
