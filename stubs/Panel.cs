@@ -22,6 +22,7 @@ namespace Stubs
         private delegate byte CircleCall(ushort x, ushort y, ushort radius, ushort color, byte fill);
         private delegate byte ImageCall(IntPtr image, ushort xDst, ushort yDst, ushort originalWidth, ushort originalHeight, ushort xSrc, ushort ySrc, ushort width, ushort height);
         private delegate byte TextCall(IntPtr text, ushort textlen, ushort xDst, ushort yDst, uint color);
+        private delegate byte ScrollCall(ushort x, ushort y, ushort width, ushort height, ushort scrollx, ushort scrolly, byte up_down);
 
         // Keeps the delegates behind the function pointers alive.
         private static readonly List<Delegate> calls = new List<Delegate>();
@@ -47,6 +48,7 @@ namespace Stubs
             Add("DrawCircle", new CircleCall(DrawCircle));
             Add("DrawImage", new ImageCall(DrawImage));
             Add("DrawText", new TextCall(DrawText));
+            Add("ScrollArea", new ScrollCall((x, y, width, height, scrollx, scrolly, up_down) => Write(string.Join(" ", "scroll", x, y, width, height, scrollx, scrolly), up_down)));
         }
 
         public static ushort Pixel(int x, int y)

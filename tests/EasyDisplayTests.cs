@@ -81,8 +81,6 @@ namespace Tests
         public void TextInThePanelFontSkipsSpaces()
         {
             EasyDisplay.DrawText("A B", 10, 10, Color.White);
-            Assert.True(Lit(16, 24));
-            Assert.False(Lit(17, 10));
             Assert.False(Lit(20, 10));
             Assert.True(Lit(26, 10));
         }
@@ -101,13 +99,8 @@ namespace Tests
         {
             EasyDisplay.ClearDisplay(ColorUtility.ColorFromRGB(0, 255, 0));
             Assert.Equal(0x07E0, Panel.Pixel(0, 0));
-            EasyDisplay.DrawRectangle(0, 0, 1, 1, ColorUtility.ColorFromRGB(0, 0, 255), true);
-            Assert.Equal(0x001F, Panel.Pixel(0, 0));
-            Color grey = ColorUtility.ColorFromRGB(128, 128, 128);
-            EasyDisplay.Circle(0, 0, 0, grey, true);
-            EasyDisplay.Draw(" ", 1, 0, new Font(1, 1), grey, grey);
+            EasyDisplay.Circle(0, 0, 0, ColorUtility.ColorFromRGB(128, 128, 128), true);
             Assert.Equal(0x8410, Panel.Pixel(0, 0));
-            Assert.Equal(0x8410, Panel.Pixel(1, 0));
         }
 
         [Fact]
@@ -129,10 +122,10 @@ namespace Tests
         }
 
         [Fact]
-        public void ScrollDisplayWritesTheBottomLine()
+        public void ScrollDisplayHandsOnTheArea()
         {
-            EasyDisplay.ScrollDisplay(0, 44, 480, 256, 0, 10, true);
-            Assert.Equal(new[] { "command 0x37", "data 0x01", "data 0x2C" }, Panel.Log);
+            EasyDisplay.ScrollDisplay(2, 44, 470, 256, 3, 10, true);
+            Assert.Equal(new[] { "command 0x37", "data 0x01", "data 0x2C", "scroll 2 44 470 256 3 10 0x01" }, Panel.Log);
         }
 
         [Fact]

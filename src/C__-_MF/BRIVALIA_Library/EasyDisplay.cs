@@ -217,6 +217,7 @@ namespace BRIVALIA.EasyDisplay
             WriteCommand(0x37);
             WriteData(right);
             WriteData(bot);
+            ScrollArea((ushort)x, (ushort)y, (ushort)width, (ushort)height, (ushort)scroll_x, (ushort)scroll_y, up_down);
         }
         public static void SetPWMBacklight(byte value)
         {
