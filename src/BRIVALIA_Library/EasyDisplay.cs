@@ -212,11 +212,11 @@ namespace BRIVALIA.EasyDisplay
         }
         public static void ScrollDisplay(int x, int y, int width, int height, int scroll_x, int scroll_y, bool up_down)
         {
-            byte right = (byte)(((y + height) & 0xff00) >> 8);
-            byte bot = (byte)((y + height) & 0xff);
+            byte high = (byte)(((y + height) & 0xff00) >> 8);
+            byte low = (byte)((y + height) & 0xff);
             WriteCommand(0x37);
-            WriteData(right);
-            WriteData(bot);
+            WriteData(high);
+            WriteData(low);
             ScrollArea((ushort)x, (ushort)y, (ushort)width, (ushort)height, (ushort)scroll_x, (ushort)scroll_y, up_down);
         }
         public static void SetPWMBacklight(byte value)
