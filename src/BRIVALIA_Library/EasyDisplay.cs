@@ -113,8 +113,7 @@ namespace BRIVALIA.EasyDisplay
         /// <param name="fill">FillFLag</param>
         public static void Circle(int x, int y, int radius, Color foreColor, bool fill = false)
         {
-            uint color = Get565RGBColor(foreColor);
-            DrawCircle((ushort)x, (ushort)y, (ushort)radius, (ushort)color, fill);
+            DrawCircle((ushort)x, (ushort)y, (ushort)radius, (ushort)Get565RGBColor(foreColor), fill);
         }
         /// <summary>
         /// Draw text on screen with String, font ,and forecolor, backcolor
@@ -169,8 +168,7 @@ namespace BRIVALIA.EasyDisplay
         /// <param name="yDst">y location</param>
         public static void DrawText(string text, int xDst, int yDst, Color color)
         {
-            uint _color = Get565RGBColor(color);
-            DrawText(text, (ushort)text.Length, (ushort)xDst, (ushort)yDst, _color);
+            DrawText(text, (ushort)text.Length, (ushort)xDst, (ushort)yDst, Get565RGBColor(color));
 
         }
         /// <summary>
@@ -184,8 +182,7 @@ namespace BRIVALIA.EasyDisplay
         /// <param name="fill">fill flag</param>
         public static void DrawRectangle(int xStart, int yStart, int Width, int Height, Color color, bool fill = false)
         {
-            uint _color = Get565RGBColor(color);
-            DrawRect((ushort)xStart, (ushort)yStart, (ushort)Width, (ushort)Height, (ushort)_color, fill);
+            DrawRect((ushort)xStart, (ushort)yStart, (ushort)Width, (ushort)Height, (ushort)Get565RGBColor(color), fill);
         }
         /// <summary>
         /// Clear display with color
@@ -193,8 +190,7 @@ namespace BRIVALIA.EasyDisplay
         /// <param name="color">Clear display</param>
         public static void ClearDisplay(Color color = Color.Black)
         {
-            uint c = Get565RGBColor(color);
-            ClearDisplay(c);
+            ClearDisplay(Get565RGBColor(color));
         }
         /// <summary>
         /// Cast From RGB 888 to RGB565 format which our driver acceptable
@@ -203,12 +199,10 @@ namespace BRIVALIA.EasyDisplay
         /// <returns>color565</returns>
         private static uint Get565RGBColor(Color color)
         {
-            uint retVal = 0;
             int r = ColorUtility.GetRValue(color) >> 3;
             int g = ColorUtility.GetGValue(color) >> 2;
             int b = ColorUtility.GetBValue(color) >> 3;
-            retVal = (uint)((r << 11) | (g << 5) | (b));
-            return retVal;
+            return (uint)((r << 11) | (g << 5) | b);
         }
         public static void ScrollDisplay(int x, int y, int width, int height, int scroll_x, int scroll_y, bool up_down)
         {
@@ -232,8 +226,7 @@ namespace BRIVALIA.EasyDisplay
         }
         public static void DrawSingleLine(int x0, int y0, int x1, int y1, Color color, int thickness)
         {
-            uint _color = Get565RGBColor(color);
-            DrawLine((ushort)x0, (ushort)y0, (ushort)x1, (ushort)y1, (ushort)_color, (ushort)thickness);
+            DrawLine((ushort)x0, (ushort)y0, (ushort)x1, (ushort)y1, (ushort)Get565RGBColor(color), (ushort)thickness);
         }
     }
 }
