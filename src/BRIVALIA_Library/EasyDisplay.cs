@@ -17,7 +17,7 @@ namespace BRIVALIA.EasyDisplay
         private static Orientation CurrentOrientation;
         private static ushort Width, Height;
         /// <summary>
-        /// C++ực thi init hiển thị
+        /// C++ thực thi init hiển thị
         /// </summary>
         /// <param name="screenmode"></param>
         [MethodImpl(MethodImplOptions.InternalCall)]
