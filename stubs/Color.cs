@@ -11,7 +11,7 @@ namespace Microsoft.SPOT.Presentation.Media
     {
         public static byte GetRValue(Color color)
         {
-            return (byte)(uint)color;
+            return (byte)color;
         }
 
         public static byte GetGValue(Color color)
@@ -26,7 +26,7 @@ namespace Microsoft.SPOT.Presentation.Media
 
         public static Color ColorFromRGB(byte r, byte g, byte b)
         {
-            return (Color)((uint)b << 16 | (uint)g << 8 | r);
+            return (Color)(b << 16 | g << 8 | r);
         }
     }
 }
